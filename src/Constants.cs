@@ -30,4 +30,26 @@ public class Constants
     public static string GA_ACTION_TYPE_AD_CLICKED = "Ad Clicked";
 
     public static string GA_ACTION_TYPE_BUTTON = "Button";
+
+    /// <summary>
+    /// The developer's page in the store, opened by the More Fun buttons.
+    /// </summary>
+    public static string MORE_FUN_URL_PLAYSTORE = "https://play.google.com/store/apps/developer?id=Example+Studio";
+
+    /// <summary>
+    /// Counters and switch cases, so these are constants.
+    /// </summary>
+    public const int countZero = 0;
+    public const int countOne = 1;
+    public const int countTwo = 2;
+    public const int countThree = 3;
+    public const int countFour = 4;
+    public const int countFive = 5;
+
+    /// <summary>
+    /// Scale and angle values.
+    /// </summary>
+    public const float valueZero = 0f;
+    public const float valueOne = 1f;
+    public const float valuePointEight = 0.8f;
 }

@@ -1,12 +1,6 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
 
-public enum BannerPostion
-{
-    Top,
-    Bottom
-}
-
 /// <summary>
 /// Loads AdMob banner, interstitial and rewarded video ads from the Inspector settings. Only the
 /// Android unit IDs are read. State is static so handlers and callers reach it without an instance.
