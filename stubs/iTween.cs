@@ -103,7 +103,8 @@ public class iTween : MonoBehaviour
 		if (elapsed < delay) return;
 		if (!begun) Begin();
 		float progress = time <= 0f ? 1f : Math.Min((elapsed - delay) / time, 1f);
-		Apply(Ease(easeType, reverse ? 1f - progress : progress));
+		float eased = Ease(easeType, reverse ? 1f - progress : progress);
+		Apply(progress < 1f ? eased : reverse ? 0f : 1f);
 		if (progress < 1f) return;
 		switch (loopType)
 		{
@@ -150,16 +151,17 @@ public class iTween : MonoBehaviour
 
 	void Apply(float t)
 	{
+		Vector3 value = t == 1f ? to : t == 0f ? from : Vector3.LerpUnclamped(from, to, t);
 		switch (kind)
 		{
 			case "move":
-				transform.position = Vector3.LerpUnclamped(from, to, t);
+				transform.position = value;
 				break;
 			case "scale":
-				transform.localScale = Vector3.LerpUnclamped(from, to, t);
+				transform.localScale = value;
 				break;
 			case "rotate":
-				transform.eulerAngles = Vector3.LerpUnclamped(from, to, t);
+				transform.eulerAngles = value;
 				break;
 			default:
 				// A shake wanders up to its amount about the start, less as it ends, and ends there.
