@@ -343,7 +343,7 @@ namespace UnityEngine
         /// <summary>Destroys the whole scene and starts again at time 0, with the saved preferences re-read.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in roots.ToList()) DestroyNow(go);
+            foreach (GameObject go in Enumerable.Reverse(roots.ToList())) DestroyNow(go);
             live.Clear();
             pendingStart.Clear();
             invokes.Clear();
