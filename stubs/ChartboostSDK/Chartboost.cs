@@ -9,7 +9,6 @@ namespace ChartboostSDK
 {
     public enum CBImpressionError
     {
-        Internal = 0,
         NoAdFound = 6
     }
 

@@ -16,7 +16,13 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize SmartBanner = new AdSize();
+        readonly string name;
+
+        AdSize(string name) { this.name = name; }
+
+        public static readonly AdSize SmartBanner = new AdSize("smart");
+
+        public override string ToString() => name;
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
@@ -28,7 +34,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
         public double Amount { get; set; }
     }
 
@@ -80,18 +85,20 @@ namespace GoogleMobileAds.Api
 
     public class BannerView : AdBase
     {
+        readonly AdSize size;
         readonly AdPosition position;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
             unitId = adUnitId;
+            size = adSize;
             this.position = position;
         }
 
         public void LoadAd(AdRequest request)
         {
             Load(unitId);
-            if (loaded) Debug.Log("AdMob shows a banner at " + position + ": " + unitId);
+            if (loaded) Debug.Log("AdMob shows a " + size + " banner at " + position + ": " + unitId);
         }
     }
 
@@ -109,7 +116,7 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             Open("a rewarded video");
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward { Amount = 1 });
             Close();
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for the engine's ad service (not rebuilt): no network. Initialising with a game id
-// makes it ready; a show before that fails, otherwise the ad plays to the end at once.
+// Stand-in for the engine's ad service (not rebuilt): no network. Initialising prints the game id
+// and test mode, and with a game id makes it ready; a show before that fails, otherwise the ad
+// plays to the end at once.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -18,13 +19,12 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool isInitialized { get; private set; }
-        public static bool testMode { get; private set; }
+        static bool isInitialized;
 
         public static void Initialize(string gameId, bool testMode)
         {
+            Engine.Print("Unity Ads initialises game " + gameId + ", test mode " + testMode);
             isInitialized = !string.IsNullOrEmpty(gameId);
-            Advertisement.testMode = testMode;
         }
 
         public static void Show(ShowOptions showOptions) => Show("video", showOptions);
