@@ -106,7 +106,7 @@ public class ShowAdmobMethods : MonoBehaviour
 
     public static void RewardedVideoAdRewarded(object sender, Reward reward)
     {
-        LogDebug(AD_TAG + "RewardedVideoAdStarted event received with reward : " + reward.Amount);
+        LogDebug(AD_TAG + "RewardedVideoAdRewarded event received with reward : " + reward.Amount);
     }
     #endregion
 

@@ -199,7 +199,7 @@ public class ShowCharboostMethods : MonoBehaviour
             else
             {
                 ShowAdmobMethods.instance.ShowAdmobInterstitial();
-                LogDebug(AD_TAG + "showCharboostInterstitial fails showing Admob on Quit");
+                LogDebug(AD_TAG + "showCharboostInterstitial fails showing Admob on GameOver");
             }
         }
         else if (SceneLocation.Equals(TAG_CB_LOCATION_PAUSE))
