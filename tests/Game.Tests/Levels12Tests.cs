@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class Levels12Tests : Play
@@ -88,9 +89,9 @@ public class Levels12Tests : Play
 		Assert.False(view.badBreath.gameObject.activeSelf);
 		Assert.True(view.leftFaceDirt.color.a <= 0f && view.rightFaceDirt.color.a <= 0f && view.roughHair.color.a <= 0.001f);
 		Assert.True(view.shirt.activeSelf && !view.oldShirt.activeSelf && !view.pimple1.activeSelf);
-		Assert.Equal(view.handClosed, view.magnifyingGlassHand.GetComponent<UnityEngine.UI.Image>().sprite);
-		Assert.Equal(view.pimpleAnimationSprites.Last(), view.magnifyingGlassPimple.GetComponent<UnityEngine.UI.Image>().sprite);
-		Assert.All(view.gridButtons, button => Assert.Equal(1f, button.transform.GetChild(1).GetComponent<UnityEngine.UI.Image>().fillAmount));
+		Assert.Equal(view.handClosed, view.magnifyingGlassHand.GetComponent<Image>().sprite);
+		Assert.Equal(view.pimpleAnimationSprites.Last(), view.magnifyingGlassPimple.GetComponent<Image>().sprite);
+		Assert.All(view.gridButtons, button => Assert.Equal(1f, button.transform.GetChild(1).GetComponent<Image>().fillAmount));
 		Assert.Equal(4, Count("Sound: sparkle"));
 		Assert.Equal(0.3f, view.pimple2.transform.localScale.x, 3);
 		Assert.True(view.characterOpenLips.activeSelf);
@@ -111,9 +112,9 @@ public class Levels12Tests : Play
 		Click("playButton");
 		ClinicView view = Clinic();
 		Assert.True(Printed("Chartboost >> showCharboostInterstitial mainmenu"));
-		Assert.True(view.pimple1.GetComponent<UnityEngine.UI.Image>().color.a <= 0.001f);
+		Assert.True(view.pimple1.GetComponent<Image>().color.a <= 0.001f);
 		Assert.Equal(0.15f, view.pimple2.transform.localScale.x, 3);
-		Assert.All(view.gridButtons, button => Assert.Equal(1f, button.transform.GetChild(button == view.gridButtons[0] ? 2 : 1).GetComponent<UnityEngine.UI.Image>().fillAmount));
+		Assert.All(view.gridButtons, button => Assert.Equal(1f, button.transform.GetChild(button == view.gridButtons[0] ? 2 : 1).GetComponent<Image>().fillAmount));
 		Assert.Equal(3, PlayerPrefs.GetInt("unlockedlevels"));
 		Click("nextButton");
 		Host.Wait(3.1f);
