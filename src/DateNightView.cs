@@ -182,6 +182,7 @@ public class DateNightView : MonoBehaviour {
 		} else {
 			blackImage.gameObject.SetActive (false);
 			backgroundButton.SetActive (true);
+			ShowTextBar ();
 		}
 	}
 
@@ -266,7 +267,7 @@ public class DateNightView : MonoBehaviour {
 			StopAllCoroutines ();
 			FlipTextBox ();
 			// Hides the next button and moves on by timer instead: the fade starts 2.5s later, and
-			// the fade's end shows the background button.
+			// the fade's end shows the background button and the text bar with line 5.
 			textButton.SetActive(false);
 			StartCoroutine (AnimateText ("Yaayy. Lets go there."));
 			Invoke ("ShowBlackImage", 2.5f);
