@@ -238,21 +238,14 @@ public static partial class Scene
 	/// </summary>
 	static ApplicatorListener CareListener(GameObject tool, MonoBehaviour view, string began, string end, string enter = null, string stay = null, string exit = null, object argument = null)
 	{
-		ApplicatorListener listener = tool.AddComponent<ApplicatorListener>();
+		ApplicatorListener listener = Listener(tool);
 		listener.enabled = false;
-		listener.onTouchBegan = CareEvent(view, began, argument);
-		listener.onTouchEnd = CareEvent(view, end, argument);
-		listener.onEnterCollider = CareEvent(view, enter, argument);
-		listener.onStayingCollider = CareEvent(view, stay, argument);
-		listener.onExitCollider = CareEvent(view, exit, argument);
+		foreach ((Button.ButtonClickedEvent clicked, string method) in new[] { (listener.onTouchBegan, began), (listener.onTouchEnd, end),
+			(listener.onEnterCollider, enter), (listener.onStayingCollider, stay), (listener.onExitCollider, exit) })
+		{
+			if (method != null) clicked.AddPersistentListener(view, method, argument);
+		}
 		return listener;
-	}
-
-	static Button.ButtonClickedEvent CareEvent(MonoBehaviour view, string method, object argument)
-	{
-		Button.ButtonClickedEvent clicked = new Button.ButtonClickedEvent();
-		if (method != null) clicked.AddPersistentListener(view, method, argument);
-		return clicked;
 	}
 
 	#endregion

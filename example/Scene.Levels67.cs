@@ -81,7 +81,7 @@ public static partial class Scene
 			GameObject shade = Img(item, name + "[" + i + "]").gameObject;
 			GameObject dragged = kind == "Lipstick" ? item : shade;
 			dragged.tag = "Grid" + kind;
-			ApplicatorListener listener = MakeupListener(dragged);
+			ApplicatorListener listener = Listener(dragged);
 			listener.onTouchBegan.AddPersistentListener(view, "OnClick" + kind + "GridItem", i);
 			listener.onTouchEnd.AddPersistentListener(view, "OnTouchEnd" + kind + "GridItem", i);
 			items.Add(item);
@@ -93,21 +93,10 @@ public static partial class Scene
 	static Image MakeupTool(GameObject parent, string name, string tag, Image pattern)
 	{
 		GameObject tool = Box(Img(parent, name, active: false).gameObject, 20f, 20f, tag);
-		ApplicatorListener listener = MakeupListener(tool);
+		ApplicatorListener listener = Listener(tool);
 		listener.onEnterCollider.AddPersistentListener(pattern.gameObject, "SetActive", true);
 		listener.onStayingCollider.AddPersistentListener(pattern.gameObject, "SetActive", true);
 		return tool.GetComponent<Image>();
-	}
-
-	static ApplicatorListener MakeupListener(GameObject go)
-	{
-		ApplicatorListener listener = go.AddComponent<ApplicatorListener>();
-		listener.onTouchBegan = new Button.ButtonClickedEvent();
-		listener.onTouchEnd = new Button.ButtonClickedEvent();
-		listener.onEnterCollider = new Button.ButtonClickedEvent();
-		listener.onExitCollider = new Button.ButtonClickedEvent();
-		listener.onStayingCollider = new Button.ButtonClickedEvent();
-		return listener;
 	}
 
 	/// <summary>

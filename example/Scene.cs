@@ -139,6 +139,18 @@ public static partial class Scene
 		return go;
 	}
 
+	/// <summary>A tool's drag handler, its five events empty, as the engine deserialises them.</summary>
+	public static ApplicatorListener Listener(GameObject tool)
+	{
+		ApplicatorListener listener = tool.AddComponent<ApplicatorListener>();
+		listener.onTouchBegan = new Button.ButtonClickedEvent();
+		listener.onTouchEnd = new Button.ButtonClickedEvent();
+		listener.onEnterCollider = new Button.ButtonClickedEvent();
+		listener.onExitCollider = new Button.ButtonClickedEvent();
+		listener.onStayingCollider = new Button.ButtonClickedEvent();
+		return listener;
+	}
+
 	/// <summary>The speech bubble: child 0 is the bubble the views flip, and the text sits in it.</summary>
 	public static Text TextBar(GameObject parent, out GameObject textBarParent, out GameObject textBarButton, UnityEngine.Object view)
 	{
