@@ -29,16 +29,9 @@ public static partial class Scene
 		view.pimple2 = Img(view.character, "pimple2", -60f, 140f).gameObject;
 		view.pimple2.transform.localScale = Vector3.zero;
 		view.visualQues = CareCues(root, 5);
-		view.progressBarStartPoint = Point(root, "progressBarStartPoint", 640f, 800f);
-		view.progressBarEndPoint = Point(root, "progressBarEndPoint", 640f, 680f);
-		view.progressBar = Img(root, "progressBar", 640f, 800f).gameObject;
-		view.bar = Img(view.progressBar, "bar");
-		view.bar.fillAmount = 0f;
-		view.gridStartPoint = Point(root, "gridStartPoint", 1500f, 360f);
-		view.gridEndPoint = Point(root, "gridEndPoint", 1150f, 360f);
-		view.itemsGrid1 = Img(root, "itemsGrid1", 1500f, 360f).gameObject;
+		GameObject grid = view.itemsGrid1 = CareBarAndGrid(root, out view.progressBarStartPoint, out view.progressBarEndPoint, out view.progressBar,
+			out view.bar, out view.gridStartPoint, out view.gridEndPoint);
 		view.gridButtons = new List<GameObject>();
-		GameObject grid = view.itemsGrid1;
 		view.toothBrush = CareGridButton(view.gridButtons, grid, CareGridTool(grid, "toothBrush", "ToothBrush", 50f, view, stay: "OnCollisionOfToothBrushWithLips", exit: "OnExitCollisionOfToothBrush"));
 		Img(view.toothBrush, "brushingToothBrush", active: false);
 		view.wipes = CareGridButton(view.gridButtons, grid, CareGridTool(grid, "wipes", "Wipes", 50f, view, stay: "OnCollisionOfWipes"));
@@ -97,16 +90,9 @@ public static partial class Scene
 		view.doctor = Img(root, "doctor", 1500f, 360f).gameObject;
 		view.talkingText = TextBar(root, out view.textBarParent, out view.textBarButton, view);
 		view.visualQues = CareCues(root, 6);
-		view.progressBarStartPoint = Point(root, "progressBarStartPoint", 640f, 800f);
-		view.progressBarEndPoint = Point(root, "progressBarEndPoint", 640f, 680f);
-		view.progressBar = Img(root, "progressBar", 640f, 800f).gameObject;
-		view.bar = Img(view.progressBar, "bar");
-		view.bar.fillAmount = 0f;
-		view.gridStartPoint = Point(root, "gridStartPoint", 1500f, 360f);
-		view.gridEndPoint = Point(root, "gridEndPoint", 1150f, 360f);
-		view.itemsGrid1 = Img(root, "itemsGrid1", 1500f, 360f).gameObject;
+		GameObject grid = view.itemsGrid1 = CareBarAndGrid(root, out view.progressBarStartPoint, out view.progressBarEndPoint, out view.progressBar,
+			out view.bar, out view.gridStartPoint, out view.gridEndPoint);
 		view.gridButtons = new List<GameObject>();
-		GameObject grid = view.itemsGrid1;
 		view.shower = Box(Img(grid, "shower", active: false).gameObject, 50f, 50f, "Shower");
 		Img(view.shower, "showerWater", active: false);
 		CareListener(view.shower, view, "OnTouchBeginShower", "OnTouchEndShower", "OnCollisionOfShower").enabled = true;
@@ -180,6 +166,20 @@ public static partial class Scene
 	}
 
 	#region Grooming and clinic parts
+
+	/// <summary>The empty progress bar above the screen, and the tool grid off its right edge.</summary>
+	static GameObject CareBarAndGrid(GameObject root, out RectTransform progressBarStartPoint, out RectTransform progressBarEndPoint,
+		out GameObject progressBar, out Image bar, out RectTransform gridStartPoint, out RectTransform gridEndPoint)
+	{
+		progressBarStartPoint = Point(root, "progressBarStartPoint", 640f, 800f);
+		progressBarEndPoint = Point(root, "progressBarEndPoint", 640f, 680f);
+		progressBar = Img(root, "progressBar", 640f, 800f).gameObject;
+		bar = Img(progressBar, "bar");
+		bar.fillAmount = 0f;
+		gridStartPoint = Point(root, "gridStartPoint", 1500f, 360f);
+		gridEndPoint = Point(root, "gridEndPoint", 1150f, 360f);
+		return Img(root, "itemsGrid1", 1500f, 360f).gameObject;
+	}
 
 	/// <summary>The hints shown while a tool is dragged, hidden until then.</summary>
 	static List<GameObject> CareCues(GameObject root, int count)
