@@ -334,12 +334,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs the player loop for that much game time, or until the game quits.</summary>
-        public static void Run(float seconds)
-        {
-            for (int frames = (int)Math.Round(seconds / FrameTime); frames > 0 && !QuitRequested; frames--) Step();
-        }
-
         /// <summary>Destroys the whole scene and starts again at time 0, with the saved preferences re-read.</summary>
         public static void Reset()
         {
