@@ -86,12 +86,14 @@ public static partial class Scene
 	/// A scene object whose script has its Inspector values before it wakes, as a loaded scene's
 	/// scripts do.
 	/// </summary>
-	static void Boot<T>(string name, Action<T> setup) where T : Component, new()
+	public static T Boot<T>(string name, Action<T> setup) where T : Component, new()
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
-		setup(go.AddComponent<T>());
+		T script = go.AddComponent<T>();
+		setup(script);
 		go.SetActive(true);
+		return script;
 	}
 
 	/// <summary>A screen prefab: its root with a Canvas and its view script.</summary>

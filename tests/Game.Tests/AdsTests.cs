@@ -16,23 +16,12 @@ public class AdsTests : Play
 	static readonly string[] Names = { "Main", "Load", "Mid", "Last", "Pause", "Quit" };
 	static readonly string[] Locations = { "Main Menu", "Level Start", "Game Screen", "Game Over", "Pause", "Quit" };
 
-	/// <summary>A manager with its Inspector values, woken as Scene.Boot wakes one.</summary>
-	static T Boot<T>(Action<T> setup) where T : Component, new()
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		T script = go.AddComponent<T>();
-		setup(script);
-		go.SetActive(true);
-		return script;
-	}
-
 	/// <summary>A new scene with just the GameManager (its logs on) and the manager under test, started.</summary>
 	static T BootAlone<T>(Action<T> setup) where T : Component, new()
 	{
 		Engine.Reset();
-		Boot<GameManager>(manager => manager.ShowDebugLogs = true);
-		T script = Boot(setup);
+		Scene.Boot<GameManager>("GameManager", manager => manager.ShowDebugLogs = true);
+		T script = Scene.Boot(typeof(T).Name, setup);
 		Engine.Step();
 		return script;
 	}

@@ -34,10 +34,7 @@ public class BootTests : Play
 	public void IdleAnimationMovesItsObjectUntilPaused()
 	{
 		Host.Start();
-		GameObject tool = new GameObject("tool");
-		tool.SetActive(false);
-		tool.AddComponent<ActionManager>().actionType = iTweenActionType.POINTERMOVE;
-		tool.SetActive(true);
+		GameObject tool = Scene.Boot<ActionManager>("tool", idle => idle.actionType = iTweenActionType.POINTERMOVE).gameObject;
 		Host.Wait(0.2f);
 		Vector3 moved = tool.transform.position;
 		Assert.NotEqual(0f, moved.y);
