@@ -49,10 +49,7 @@ public static partial class Scene
 		view.magnifyingGlassHand = Img(view.magnifyingGlass, "magnifyingGlassHand", 60f, -60f, false).gameObject;
 		view.handClosed = new Sprite { name = "handClosed" };
 		view.pimpleAnimationSprites = CareSprites("pimplePop", 5);
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 
@@ -158,10 +155,7 @@ public static partial class Scene
 		view.cotton = Box(Img(root, "cotton", 600f, 800f).gameObject, 40f, 40f, "Cotton");
 		CareIdle(view.cotton);
 		CareListener(view.cotton, view, "OnBeginDragOfCotton", "onTouchEndApplicator", stay: "OnStayCollisionOfCotton");
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 

@@ -53,10 +53,7 @@ public static partial class Scene
 		{
 			DressUpGridButton(view, view.gridButtons, view.itemsGrid1, items[i], tags[i]).onEnterCollider.AddPersistentListener(view, "OnCollisionOfGlassesDressAndShoes");
 		}
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 
@@ -86,10 +83,7 @@ public static partial class Scene
 			view.dressUpItemsPoints.Add(Point(view.character, "dressUpItemsPoints[" + i + "]", 0f, heights[i]));
 			DressUpGridButton(view, view.gridButtons, view.itemsGrid1, items[i], tags[i]).onEnterCollider.AddPersistentListener(view, "OnCollisionOfGridItems", i);
 		}
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 
@@ -165,10 +159,7 @@ public static partial class Scene
 		gun.onTouchEnd.AddPersistentListener(view, "OnEndDragOfLaserGun");
 		gun.onStayingCollider.AddPersistentListener(view, "OnCollisionOfLaserWithPimple");
 		view.talkingText = TextBar(root, out view.textBarParent, out view.textBarButton, view);
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 }

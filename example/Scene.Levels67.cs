@@ -58,10 +58,7 @@ public static partial class Scene
 			Btn(view.lensScrollContent, "eyeLens[" + i + "]", 0f, 280f - 80f * i, view, "OnLensGridClicked", i);
 		}
 		view.currentItem = Img(root, "currentItem", active: false);
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 
@@ -152,10 +149,7 @@ public static partial class Scene
 			view.scrollContentItems.Add(content);
 			view.gridButtons.Add(Btn(view.buttonsGrid, "gridButtons[" + i + "]", 300f, 200f - 100f * i, view, "OnGridItemClick", i));
 		}
-		view.starParticle = Child(root, "starParticle", 640f, 360f, false);
-		view.homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
-		view.nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
-		view.nextButton.SetActive(false);
+		view.starParticle = LevelEnd(root, view, out view.homeButton, out view.nextButton);
 		return root;
 	}
 

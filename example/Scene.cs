@@ -141,6 +141,15 @@ public static partial class Scene
 		return go;
 	}
 
+	/// <summary>A level's Home button, its Next button and its stars, both hidden until the level ends.</summary>
+	public static GameObject LevelEnd(GameObject root, UnityEngine.Object view, out GameObject homeButton, out GameObject nextButton)
+	{
+		homeButton = Btn(root, "homeButton", 60f, 660f, view, "OnHomeButtonClicked");
+		nextButton = Btn(root, "nextButton", 640f, 80f, view, "OnNextButtonClick");
+		nextButton.SetActive(false);
+		return Child(root, "starParticle", 640f, 360f, false);
+	}
+
 	/// <summary>A tool's drag handler, its five events empty, as the engine deserialises them.</summary>
 	public static ApplicatorListener Listener(GameObject tool)
 	{
