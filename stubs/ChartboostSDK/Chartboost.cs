@@ -48,47 +48,46 @@ namespace ChartboostSDK
         public static event Action<CBLocation, CBImpressionError> didFailToLoadRewardedVideo;
         public static event Func<CBLocation, bool> shouldDisplayRewardedVideo;
 
-        public static void cacheInterstitial(CBLocation location)
-        {
-            if (string.IsNullOrEmpty(location.ToString()))
-            {
-                didFailToLoadInterstitial?.Invoke(location, CBImpressionError.NoAdFound);
-                return;
-            }
-            interstitials.Add(location);
-            didCacheInterstitial?.Invoke(location);
-        }
+        public static void cacheInterstitial(CBLocation location) =>
+            Cache(interstitials, location, didCacheInterstitial, didFailToLoadInterstitial);
 
         public static bool hasInterstitial(CBLocation location) => interstitials.Contains(location);
 
         public static void showInterstitial(CBLocation location)
         {
-            if (!interstitials.Contains(location) || shouldDisplayInterstitial?.Invoke(location) == false) return;
-            interstitials.Remove(location);
-            Debug.Log("Chartboost shows an interstitial: " + location);
-            didCloseInterstitial?.Invoke(location);
+            if (Show(interstitials, location, shouldDisplayInterstitial, "an interstitial")) didCloseInterstitial?.Invoke(location);
         }
 
-        public static void cacheRewardedVideo(CBLocation location)
-        {
-            if (string.IsNullOrEmpty(location.ToString()))
-            {
-                didFailToLoadRewardedVideo?.Invoke(location, CBImpressionError.NoAdFound);
-                return;
-            }
-            rewardedVideos.Add(location);
-            didCacheRewardedVideo?.Invoke(location);
-        }
+        public static void cacheRewardedVideo(CBLocation location) =>
+            Cache(rewardedVideos, location, didCacheRewardedVideo, didFailToLoadRewardedVideo);
 
         public static bool hasRewardedVideo(CBLocation location) => rewardedVideos.Contains(location);
 
         public static void showRewardedVideo(CBLocation location)
         {
-            if (!rewardedVideos.Contains(location) || shouldDisplayRewardedVideo?.Invoke(location) == false) return;
-            rewardedVideos.Remove(location);
-            Debug.Log("Chartboost shows a rewarded video: " + location);
+            if (!Show(rewardedVideos, location, shouldDisplayRewardedVideo, "a rewarded video")) return;
             didCompleteRewardedVideo?.Invoke(location, 1);
             didCloseRewardedVideo?.Invoke(location);
+        }
+
+        static void Cache(HashSet<CBLocation> cached, CBLocation location, Action<CBLocation> didCache, Action<CBLocation, CBImpressionError> didFail)
+        {
+            if (string.IsNullOrEmpty(location.ToString()))
+            {
+                didFail?.Invoke(location, CBImpressionError.NoAdFound);
+                return;
+            }
+            cached.Add(location);
+            didCache?.Invoke(location);
+        }
+
+        /// <summary>Shows a cached ad the game agrees to display; it is then no longer cached.</summary>
+        static bool Show(HashSet<CBLocation> cached, CBLocation location, Func<CBLocation, bool> shouldDisplay, string what)
+        {
+            if (!cached.Contains(location) || shouldDisplay?.Invoke(location) == false) return false;
+            cached.Remove(location);
+            Debug.Log("Chartboost shows " + what + ": " + location);
+            return true;
         }
     }
 }
