@@ -65,7 +65,7 @@ public class ClinicView : MonoBehaviour
 
     #region iTween Methods
 
-    private void Destroy()
+    private void OnDestroy()
     {
         iTween.Stop();
     }

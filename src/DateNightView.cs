@@ -44,7 +44,7 @@ public class DateNightView : MonoBehaviour {
 	void Update () {
 	}
 
-	private void Destroy() {
+	private void OnDestroy() {
 		// Stop all i-TWEEN animations
 		iTween.Stop();
 	}

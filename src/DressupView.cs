@@ -52,7 +52,7 @@ public class DressupView : MonoBehaviour {
 	{
 	}
 
-	private void Destroy() {
+	private void OnDestroy() {
 		// Stop all i-TWEEN animations
 		iTween.Stop();
 	}

@@ -28,7 +28,7 @@ public class LevelSelectionView : MonoBehaviour
 	
 	}
 	
-	void Destroy()
+	void OnDestroy()
 	{
 		iTween.Stop ();
 	}

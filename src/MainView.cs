@@ -60,7 +60,7 @@ public class MainView : MonoBehaviour
     /// Unity never calls a method named Destroy as a lifecycle message, so this only runs if
     /// something calls it explicitly.
     /// </summary>
-    void Destroy()
+    void OnDestroy()
     {
         // Stops every running iTween in the scene, not just the ones started here.
         iTween.Stop();

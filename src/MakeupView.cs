@@ -100,7 +100,7 @@ public class MakeupView : MonoBehaviour
     /// Unity never calls a method named Destroy as a lifecycle message, so this does not run on its
     /// own.
     /// </summary>
-    void Destroy()
+    void OnDestroy()
     {      
         iTween.Stop();
     }

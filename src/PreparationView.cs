@@ -73,7 +73,7 @@ public class PreparationView : MonoBehaviour
 	{
 	}
 
-	private void Destroy()
+	private void OnDestroy()
 	{
 		iTween.Stop();
 	}

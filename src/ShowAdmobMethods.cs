@@ -201,7 +201,12 @@ public class ShowAdmobMethods : MonoBehaviour
 
     public static void RequestInterstitial(string adUnitId)
     {
-        // A new InterstitialAd per request, with handlers attached to that object only.
+        // A new InterstitialAd per request, with handlers attached to that object only; the one
+        // before it is destroyed.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
 
         // Create an empty ad request.
@@ -246,8 +251,9 @@ public class ShowAdmobMethods : MonoBehaviour
 
     public void ShowAdmobInterstitial()
     {
-        // Does nothing if the ad has not finished loading; the caller gets no signal.
-        if (interstitial.IsLoaded())
+        // Does nothing if no ad was requested or it has not finished loading; the caller gets no
+        // signal.
+        if (interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
         }
@@ -256,7 +262,7 @@ public class ShowAdmobMethods : MonoBehaviour
     public void ShowAdmobRewardedVideo()
     {
         // Same rule: shown only once loaded, otherwise silently skipped.
-        if (rewardedVideoAd.IsLoaded())
+        if (rewardedVideoAd != null && rewardedVideoAd.IsLoaded())
         {
             rewardedVideoAd.Show();
         }

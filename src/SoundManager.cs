@@ -235,7 +235,7 @@ public class SoundManager : MonoBehaviour {
 			if (!rubSound.isPlaying) {
 				rubSound.Play ();
 			}
-		} else {
+		} else if (rubSound) {
 			rubSound.Stop ();
 		}
 	}
@@ -245,7 +245,7 @@ public class SoundManager : MonoBehaviour {
 			if (!shower.isPlaying) {
 				shower.Play ();
 			}
-		} else {
+		} else if (shower) {
 			shower.Stop ();
 		}
 	}
@@ -255,7 +255,7 @@ public class SoundManager : MonoBehaviour {
 			if (!steamer.isPlaying) {
 				steamer.Play ();
 			}
-		} else {
+		} else if (steamer) {
 			steamer.Stop ();
 		}
 	}
@@ -265,7 +265,7 @@ public class SoundManager : MonoBehaviour {
 			if (!soap.isPlaying) {
 				soap.Play ();
 			}
-		} else {
+		} else if (soap) {
 			soap.Stop ();
 		}
 	}
@@ -275,7 +275,7 @@ public class SoundManager : MonoBehaviour {
 			if (!textWriting.isPlaying) {
 				textWriting.Play ();
 			}
-		} else {
+		} else if (textWriting) {
 			textWriting.Stop ();
 		}
 	}
@@ -285,7 +285,7 @@ public class SoundManager : MonoBehaviour {
 			if (!laser.isPlaying) {
 				laser.Play();
 			}
-		} else {
+		} else if (laser) {
 			laser.Stop ();
 		}
 	}

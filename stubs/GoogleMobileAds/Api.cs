@@ -75,6 +75,9 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) => Load(unitId);
 
+        /// <summary>Releases the ad: it is no longer loaded.</summary>
+        public void Destroy() => loaded = false;
+
         public void Show()
         {
             if (!loaded) return;

@@ -197,6 +197,7 @@ namespace UnityEngine
                 Refresh(go);
                 foreach (GameObject part in Hierarchy(go).ToList())
                 {
+                    foreach (MonoBehaviour script in part.components.OfType<MonoBehaviour>().Where(s => s.awoken).ToList()) Call(script, "OnDestroy");
                     part.destroyed = true;
                     foreach (Component c in part.components) c.destroyed = true;
                 }

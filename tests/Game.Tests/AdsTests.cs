@@ -74,6 +74,9 @@ public class AdsTests : Play
 	[Fact]
 	public void AdmobRequestsOnlyWhatItsFlagsAndIdsAllow()
 	{
+		// As in a new run: nothing requested yet.
+		ShowAdmobMethods.interstitial = null;
+		ShowAdmobMethods.rewardedVideoAd = null;
 		ShowAdmobMethods admob = BootAlone<ShowAdmobMethods>(manager =>
 		{
 			manager.AndroidBannerID = "banner";
@@ -83,6 +86,9 @@ public class AdsTests : Play
 			manager.setupBanner = true;
 		});
 		Assert.DoesNotContain(Engine.Lines, line => line.StartsWith("AdMob"));
+		// With its setup flags off, a fallback that asks for an ad gets none.
+		admob.ShowAdmobInterstitial();
+		admob.ShowAdmobRewardedVideo();
 		ShowAdmobMethods.RequestBanner();
 		admob.setupBanner = false;
 		ShowAdmobMethods.RequestBanner();
