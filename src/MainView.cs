@@ -57,8 +57,7 @@ public class MainView : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity never calls a method named Destroy as a lifecycle message, so this only runs if
-    /// something calls it explicitly.
+    /// Unity calls this when the view is destroyed.
     /// </summary>
     void OnDestroy()
     {

@@ -97,8 +97,7 @@ public class MakeupView : MonoBehaviour
 	}
 
     /// <summary>
-    /// Unity never calls a method named Destroy as a lifecycle message, so this does not run on its
-    /// own.
+    /// Unity calls this when the view is destroyed; it stops every running iTween.
     /// </summary>
     void OnDestroy()
     {      
