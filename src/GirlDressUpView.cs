@@ -134,14 +134,14 @@ public class GirlDressUpView : MonoBehaviour
 	}
 	void MoveCharacterIn()
 	{
-		MoveAction(character, characterEndPoint, 0.7f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.0f, " ", 0);
+		MoveAction(character, characterEndPoint, 0.7f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.0f, " ", 0);
 		Invoke("MoveItemsGrid1In", 0.5f);
  
 	}
 	
 	void MoveItemsGrid1In()
 	{
-		MoveAction(itemsGrid1, gridEndPoint, 0.7f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.0f, " ", 0);
+		MoveAction(itemsGrid1, gridEndPoint, 0.7f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.0f, " ", 0);
 		Invoke("MoveGrid1ApplicatorsIn", 0.75f);
 	}
 	void MoveGrid1ApplicatorsIn()
@@ -152,7 +152,7 @@ public class GirlDressUpView : MonoBehaviour
 	
 	void MoveItemsGrid1Out()
 	{
-		MoveAction(itemsGrid1, gridStartPoint, 0.7f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.3f, " ", 0);
+		MoveAction(itemsGrid1, gridStartPoint, 0.7f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.3f, " ", 0);
 	}
 
 	
@@ -204,7 +204,7 @@ public class GirlDressUpView : MonoBehaviour
 		{
 			MoveAction(gridButtons[startIndex].transform.GetChild(0).gameObject,
 					gridButtons[startIndex].transform.GetChild(1).gameObject.GetComponent<RectTransform>(), 
-					0.3f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.0f, " ", 0);
+					0.3f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.0f, " ", 0);
 			yield return new WaitForSeconds(0.2f);
 			startIndex ++;
 			StartCoroutine(MoveGirdApplicatorsIn(startIndex,endIndex));

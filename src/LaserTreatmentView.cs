@@ -152,12 +152,12 @@ public class LaserTreatmentView : MonoBehaviour
 	
 	void MoveProgressBarIn()
 	{
-		MoveAction(progressBar, progressBarEndPoint, 0.5f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.0f, " ", 0);		
+		MoveAction(progressBar, progressBarEndPoint, 0.5f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.0f, " ", 0);		
 	}
 	
 	void MoveProgressBarOut()
 	{
-		MoveAction(progressBar, progressBarStartPoint, 0.3f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.0f, "ResetProgressBar", 0);
+		MoveAction(progressBar, progressBarStartPoint, 0.3f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.0f, "ResetProgressBar", 0);
 	}
 	
 	void ResetProgressBar()
@@ -194,7 +194,7 @@ public class LaserTreatmentView : MonoBehaviour
 	{
 		schoolScene.SetActive(false);
 		textBarParent.SetActive(false);
-		MoveAction(character, characterEndPoint1,0.7f, iTween.EaseType.EaseOutQuart, iTween.LoopType.none, 0.5f, " ", 0);
+		MoveAction(character, characterEndPoint1,0.7f, iTween.EaseType.easeOutQuart, iTween.LoopType.none, 0.5f, " ", 0);
 		// The delay lets the character's 0.5 s delay and 0.7 s move finish first. ShowTextBar then
 		// continues the chat at line 10.
 		Invoke("MoveDoctorIn",1.5f);
@@ -202,16 +202,16 @@ public class LaserTreatmentView : MonoBehaviour
 	
 	void MoveDoctorIn()
 	{
-		MoveAction(doctor,doctorEndPoint,0.5f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 0.0f, " ", 0);
+		MoveAction(doctor,doctorEndPoint,0.5f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 0.0f, " ", 0);
 		Invoke("ShowTextBar",1.0f);
 	}
 	
 	void MoveDoctorOut()
 	{
 		textBarParent.SetActive(false);
-		MoveAction(doctor,doctorStartPoint,0.5f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 1.0f, " ", 0);
-		MoveAction(character, characterEndPoint2,0.5f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 1.0f, " ", 0);
-		ScaleAction(character, 1.2f, 0.5f,iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 1.0f, " ", 0 );
+		MoveAction(doctor,doctorStartPoint,0.5f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 1.0f, " ", 0);
+		MoveAction(character, characterEndPoint2,0.5f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 1.0f, " ", 0);
+		ScaleAction(character, 1.2f, 0.5f,iTween.EaseType.easeOutBounce, iTween.LoopType.none, 1.0f, " ", 0 );
 		// Shown after the 1.0 s delay and 0.5 s tweens, so the hand appears once the character has
 		// moved and grown.
 		Invoke("ShowHand", 1.7f);
@@ -227,7 +227,7 @@ public class LaserTreatmentView : MonoBehaviour
 		laserPoint.SetActive(true);
 		// The rotation waits 2 s. The monitor text follows at 3 s and the pop-up at 5 s, both
 		// counted from the click.
-		RotateAction(laser, -5.23f, 1.0f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 2.0f, " ", 0);
+		RotateAction(laser, -5.23f, 1.0f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 2.0f, " ", 0);
 		Invoke("ShowMonitorText",3.0f);
 		Invoke("EnablePopUp",5.0f);
 	}
@@ -244,7 +244,7 @@ public class LaserTreatmentView : MonoBehaviour
 	void EnablePopUp()
 	{
 		pimplePopUp.SetActive(true);
-		ScaleAction(pimplePopUp, 1.0f, 0.25f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 1.0f, " ", 0);
+		ScaleAction(pimplePopUp, 1.0f, 0.25f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 1.0f, " ", 0);
 		Invoke("MoveLaserGunIn", 1.0f);
 	}
 	
@@ -253,7 +253,7 @@ public class LaserTreatmentView : MonoBehaviour
 		monitorText.gameObject.SetActive(false);
 		// The gun can be dragged only after it has arrived, because the listener is enabled in the
 		// oncomplete.
-		MoveAction(laserGun,laserGunEndPoint,0.5f, iTween.EaseType.TweenHalfCircleOutElastic, iTween.LoopType.none, 0.0f, "EnableApplicatorListenerOfLaserGun", 0);
+		MoveAction(laserGun,laserGunEndPoint,0.5f, iTween.EaseType.easeOutElastic, iTween.LoopType.none, 0.0f, "EnableApplicatorListenerOfLaserGun", 0);
 		MoveProgressBarIn();
 	}
 	
@@ -420,7 +420,7 @@ public class LaserTreatmentView : MonoBehaviour
 			SoundManager.instance.PlayLaserLoop(false);
 			smile.SetActive(true);
 			SoundManager.instance.PlayPerfectSound();
-			RotateAction(laser, 0.0f, 1.5f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 0.0f, " ", 0);
+			RotateAction(laser, 0.0f, 1.5f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 0.0f, " ", 0);
 			laserPoint.SetActive(false);
 			// Disabling the collider and the listener stops further contacts from running the
 			// finishing branch again.
@@ -432,7 +432,7 @@ public class LaserTreatmentView : MonoBehaviour
 			characterPimple.SetActive(false);
 			// ShowParticles runs once the pop-up has shrunk, and it then shows the Next button
 			// after 1 s.
-			ScaleAction(pimplePopUp, 0.0f, 0.25f, iTween.EaseType.TweenHalfCircleOutBounce, iTween.LoopType.none, 0.5f, "ShowParticles", 0);
+			ScaleAction(pimplePopUp, 0.0f, 0.25f, iTween.EaseType.easeOutBounce, iTween.LoopType.none, 0.5f, "ShowParticles", 0);
 		}
 	}		
 	

@@ -115,7 +115,7 @@ public class LevelSelectionView : MonoBehaviour
 		{
 			SoundManager.instance.PlayButtonClickSound();
 			levels[id].gameObject.SetActive(true);
-			ScaleAction(levels[id].gameObject,1.0f,0.2f,iTween.EaseType.TweenHalfCircleOutElastic,iTween.LoopType.none,0.0f, "ShowLevelHearts", id + 1);
+			ScaleAction(levels[id].gameObject,1.0f,0.2f,iTween.EaseType.easeOutElastic,iTween.LoopType.none,0.0f, "ShowLevelHearts", id + 1);
 			
 		}
 		

@@ -18,15 +18,14 @@ public class iTween : MonoBehaviour
 		easeOutQuad,
 		easeInOutQuad,
 		easeInCubic,
-		EaseOutQuart,
+		easeOutQuart,
 		easeInOutSine,
 		easeOutExpo,
 		easeInBack,
 		easeOutBack,
 		easeInOutBack,
 		easeOutBounce,
-		TweenHalfCircleOutElastic,
-		TweenHalfCircleOutBounce
+		easeOutElastic
 	}
 
 	public enum LoopType
@@ -188,7 +187,7 @@ public class iTween : MonoBehaviour
 				return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 			case EaseType.easeInCubic:
 				return t * t * t;
-			case EaseType.EaseOutQuart:
+			case EaseType.easeOutQuart:
 				return 1f - (float)Math.Pow(1f - t, 4);
 			case EaseType.easeInOutSine:
 				return (float)(1 - Math.Cos(t * Math.PI)) / 2f;
@@ -202,18 +201,13 @@ public class iTween : MonoBehaviour
 				return t < 0.5f ? Ease(EaseType.easeInBack, 2f * t) / 2f : 0.5f + Ease(EaseType.easeOutBack, 2f * t - 1f) / 2f;
 			case EaseType.easeOutBounce:
 				return Bounce(t);
-			case EaseType.TweenHalfCircleOutElastic:
-				// The quarter circle out, with a spring that dies away on the way in.
-				return HalfCircleOut(t) + (float)(Math.Sin(t * Math.PI * 3) * 0.15 * (1 - t));
-			case EaseType.TweenHalfCircleOutBounce:
-				// The quarter circle out, with bounces that shrink as it lands.
-				return HalfCircleOut(t) - (float)(Math.Abs(Math.Sin(t * Math.PI * 3)) * 0.15 * (1 - t));
+			case EaseType.easeOutElastic:
+				// Overshoots and swings about the end, each swing smaller, with a period of 0.3.
+				return t >= 1f ? 1f : (float)(Math.Pow(2, -10 * t) * Math.Sin((t - 0.075) * 2 * Math.PI / 0.3) + 1);
 			default:
 				return t;
 		}
 	}
-
-	static float HalfCircleOut(float t) => (float)Math.Sqrt(1 - (1 - t) * (1 - t));
 
 	static float Bounce(float t)
 	{
