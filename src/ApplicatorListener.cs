@@ -4,8 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Drag handler for every care tool. The tool's tag and GameManager.instance.currentScene decide
-/// what happens on each drag and collision event, so scene names and tags here must match exactly,
-/// including case.
+/// what happens on each drag and collision event, so tags here must match exactly, including case.
 /// </summary>
 public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler {
     /// <summary>
@@ -90,7 +89,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         // Each branch starts the tool's visual and sound state, then raises onTouchBegan. Tags not
         // listed for the current scene still play the click sound but raise nothing.
         switch (GameManager.instance.currentScene) {
-            case "PreparationView":
+            case GameUtils.CURRENTSCENE_PREPARATIONVIEW:
                 if (gameObject.tag.Equals("ToothBrush")) {
                     // A fully transparent colour hides the tool's own sprite while child 0, the
                     // in-use look, is shown. OnEndDrag sets it back to opaque white.
@@ -134,7 +133,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "ClinicView":
+            case GameUtils.CURRENTSCENE_CLINICVIEW:
                 if (gameObject.tag.Equals("Soap")) {
                     SoundManager.instance.PlaySoapLoop(true);
                     // The soap keeps 0.8 scale after release as well, because OnEndDrag sets the
@@ -234,7 +233,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
 
                 break;
 
-            case "BoyDressUpView":
+            case GameUtils.CURRENTSCENE_BOYDRESSUPVIEW:
                 if (gameObject.tag.Equals("Cream")) {
                     transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                     // Turns off the idle animation components for the rest of the object's life.
@@ -280,7 +279,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "GirlDressUpView":
+            case GameUtils.CURRENTSCENE_GIRLDRESSUPVIEW:
                 if (gameObject.tag.Equals("HeadScarf")) {
                     GetComponent<iTween>().enabled = false;
                     GetComponent<ActionManager>().enabled = false;
@@ -324,7 +323,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 break;
 
 
-            case "LaserTreatmentView":
+            case GameUtils.CURRENTSCENE_LASERTREATMENTVIEW:
                 if (gameObject.tag.Equals("LaserGun")) {
                     // The laser loop runs from the start of the drag until OnEndDrag stops it,
                     // whether or not the gun touches a pimple.
@@ -334,7 +333,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "MakeupView":
+            case GameUtils.CURRENTSCENE_MAKEUPVIEW:
                 if (gameObject.tag.Equals("GridLipstick")) {
                     if (onTouchBegan != null)
                         onTouchBegan.Invoke();
@@ -361,7 +360,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         rectTransform.localPosition = startPosition;
         rectTransform.transform.eulerAngles = startRotation;
         switch (GameManager.instance.currentScene) {
-            case "PreparationView":
+            case GameUtils.CURRENTSCENE_PREPARATIONVIEW:
                 if (gameObject.tag.Equals("ToothBrush")) {
                     SoundManager.instance.PlayRubSoundLoop(false);
                     // Vector4.one converts to opaque white, which shows the sprite's own colours
@@ -400,7 +399,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "ClinicView":
+            case GameUtils.CURRENTSCENE_CLINICVIEW:
                 if (gameObject.tag.Equals("Soap")) {
                     SoundManager.instance.PlaySoapLoop(false);
                     transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -470,7 +469,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 
                 break;
 
-            case "BoyDressUpView":
+            case GameUtils.CURRENTSCENE_BOYDRESSUPVIEW:
                 if (gameObject.tag.Equals("Cream")) {
                     transform.localScale = Vector3.one;
 
@@ -500,7 +499,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "GirlDressUpView":
+            case GameUtils.CURRENTSCENE_GIRLDRESSUPVIEW:
                 if (gameObject.tag.Equals("HeadScarf")) {
                     if (onTouchEnd != null)
                         onTouchEnd.Invoke();
@@ -529,7 +528,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 break;
 
 
-            case "LaserTreatmentView":
+            case GameUtils.CURRENTSCENE_LASERTREATMENTVIEW:
                 if (gameObject.tag.Equals("LaserGun")) {
                     SoundManager.instance.PlayLaserLoop(false);
                     if (onTouchEnd != null)
@@ -537,7 +536,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "MakeupView":
+            case GameUtils.CURRENTSCENE_MAKEUPVIEW:
                 if (gameObject.tag.Equals("GridLipstick")) {
                     if (onTouchEnd != null)
                         onTouchEnd.Invoke();
@@ -569,7 +568,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         // flag is set.
         if (isStayingInCollider) {
             switch (GameManager.instance.currentScene) {
-                case "PreparationView":
+                case GameUtils.CURRENTSCENE_PREPARATIONVIEW:
                     if (gameObject.tag == "ToothBrush") {
                         if (onStayingCollider != null)
                             onStayingCollider.Invoke();
@@ -586,7 +585,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                     }
                     break;
 
-                case "ClinicView":
+                case GameUtils.CURRENTSCENE_CLINICVIEW:
                     if (gameObject.tag == "Soap") {
                         if (onStayingCollider != null)
                             onStayingCollider.Invoke();
@@ -609,7 +608,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                     break;
 
 
-                case "LaserTreatmentView":
+                case GameUtils.CURRENTSCENE_LASERTREATMENTVIEW:
                     if (gameObject.tag == "LaserGun") {
                         if (onStayingCollider != null)
                             onStayingCollider.Invoke();
@@ -629,7 +628,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
     /// </summary>
     private void OnCollisionEnter2D(Collision2D collision) {
         switch (GameManager.instance.currentScene) {
-            case "PreparationView":
+            case GameUtils.CURRENTSCENE_PREPARATIONVIEW:
                 if (collision.gameObject.tag == "Arrow") {
                     if (gameObject.tag == "Shirt") {
                         if (onEnterCollider != null)
@@ -643,7 +642,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "ClinicView":
+            case GameUtils.CURRENTSCENE_CLINICVIEW:
                 if (collision.gameObject.tag == "FaceSoap") {
                     if (gameObject.tag == "Shower") {
                         // The object is deactivated first because Destroy takes effect only at the
@@ -720,7 +719,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "BoyDressUpView":
+            case GameUtils.CURRENTSCENE_BOYDRESSUPVIEW:
                 if (collision.gameObject.tag == "FaceDirt") {
                     if (gameObject.tag == "Cream") {
                         gameObject.GetComponent<ApplicatorListener>().enabled = false;
@@ -762,7 +761,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "GirlDressUpView":
+            case GameUtils.CURRENTSCENE_GIRLDRESSUPVIEW:
                 if (collision.gameObject.tag == gameObject.tag) {
                     collision.transform.GetComponent<Image>().enabled = true;
                     collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
@@ -775,7 +774,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 break;
 
 
-            case "MakeupView":
+            case GameUtils.CURRENTSCENE_MAKEUPVIEW:
                 if (collision.gameObject.tag == "Lips") {
                     if (gameObject.tag == "Lipstick") {
                         if (onEnterCollider != null)
@@ -802,7 +801,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
     /// </summary>
     private void OnCollisionStay2D(Collision2D collision) {
         switch (GameManager.instance.currentScene) {
-            case "PreparationView":
+            case GameUtils.CURRENTSCENE_PREPARATIONVIEW:
                 if (collision.gameObject.tag == "Lips") {
                     if (gameObject.tag == "ToothBrush") {
                         isStayingInCollider = true;
@@ -832,7 +831,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 }
                 break;
 
-            case "ClinicView":
+            case GameUtils.CURRENTSCENE_CLINICVIEW:
                 if (collision.gameObject.tag == "Face") {
                     if (gameObject.tag == "Soap") {
                         // Stores the first contact point for other code. A stay callback always
@@ -858,7 +857,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 break;
 
 
-            case "LaserTreatmentView":
+            case GameUtils.CURRENTSCENE_LASERTREATMENTVIEW:
                 if (collision.gameObject.tag == "Pimple") {
                     if (gameObject.tag == "LaserGun") {
                         isStayingInCollider = true;
@@ -869,7 +868,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
 
             // Here the event is raised directly on every physics stay step, without waiting for a
             // drag event. Lipstick and brushes report even when the pointer is still.
-            case "MakeupView":
+            case GameUtils.CURRENTSCENE_MAKEUPVIEW:
                 if (collision.gameObject.tag == "EyeShade") {
                     if (gameObject.tag == "EyeShadeBrush") {
                         isStayingInCollider = true;

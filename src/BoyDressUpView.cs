@@ -45,7 +45,7 @@ public class BoyDressUpView : MonoBehaviour
 
 	void Start()
 	{
-		GameManager.instance.currentScene = "BoyDressUpView";
+		GameManager.instance.currentScene = GameUtils.CURRENTSCENE_BOYDRESSUPVIEW;
 		gridButtonsCount = 0;
 		creamCount = 0;
 		sprayCount = 0;

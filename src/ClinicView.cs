@@ -49,7 +49,7 @@ public class ClinicView : MonoBehaviour
         gridButtonsCount = 0;
         faceSoapCount = 0;
         textCounter = 1;
-        GameManager.instance.currentScene = "ClinicView";
+        GameManager.instance.currentScene = GameUtils.CURRENTSCENE_CLINICVIEW;
 
         // Setup runs one tenth of a second after Start instead of inside it, and the ad call runs
         // after that. Both are invoked by method name, so renaming either method silently stops
@@ -87,7 +87,7 @@ public class ClinicView : MonoBehaviour
 
     private void ShowMonetizationAd()
     {
-        ShowCharboostMethods.instance.showCharboostInterstitial("Main");
+        ShowCharboostMethods.instance.showCharboostInterstitial(ShowCharboostMethods.TAG_CB_LOCATION_MAIN);
     }
 
     private void SetViewContents()

@@ -333,7 +333,7 @@ public class DateNightView : MonoBehaviour {
 	public void OnMoreFunButtonClicked()
 	{
 		GameManager.instance.LogDebug("MoreFun Clicked");
-		Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
+		Application.OpenURL(Constants.MORE_FUN_URL_PLAYSTORE);
 	}
 
 	public void OnHomeButtonClicked()

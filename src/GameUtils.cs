@@ -1,8 +1,8 @@
 public static class GameUtils
 {
 	/// <summary>
-	/// Scene names stored in GameManager.currentScene. PreparationView writes its own value in
-	/// Start.
+	/// Scene names stored in GameManager.currentScene. Each level view writes its own in Start,
+	/// and ApplicatorListener switches on them.
 	/// </summary>
 	public const string CURRENTSCENE_PREPARATIONVIEW = "PreparationView";
 	public const string CURRENTSCENE_CLINICVIEW = "ClinicView";

@@ -32,7 +32,7 @@ public class GirlDressUpView : MonoBehaviour
 	
 	void Start()
 	{
-		GameManager.instance.currentScene = "GirlDressUpView";
+		GameManager.instance.currentScene = GameUtils.CURRENTSCENE_GIRLDRESSUPVIEW;
 		
 		gridButtonsCount = 0;
 		// The short delays let the scene finish loading before the tweens start and before the
@@ -54,7 +54,7 @@ public class GirlDressUpView : MonoBehaviour
 	//Do anything onLoad that need not be shown in GamePlay
 	void ShowMonetizationAd()
 	{
-		ShowCharboostMethods.instance.showCharboostInterstitial("Mid");
+		ShowCharboostMethods.instance.showCharboostInterstitial(ShowCharboostMethods.TAG_CB_LOCATION_GAMESCREEN);
 	}
 
 	//Do anything onLoad that is shown in Game   Play

@@ -55,7 +55,7 @@ public class LaserTreatmentView : MonoBehaviour
 	
 	void Start()
 	{
-		GameManager.instance.currentScene = "LaserTreatmentView";
+		GameManager.instance.currentScene = GameUtils.CURRENTSCENE_LASERTREATMENTVIEW;
 
 		// The first ShowText call shows case 1.
 		textCounter = 1;

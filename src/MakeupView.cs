@@ -84,7 +84,7 @@ public class MakeupView : MonoBehaviour
         // button list must not hold more than four entries.
         NextArr = new int[4];
         flagBtnClick = true;
-        GameManager.instance.currentScene = "MakeupView";
+        GameManager.instance.currentScene = GameUtils.CURRENTSCENE_MAKEUPVIEW;
         // The ad and the dialogue start on the same 0.2 s delay, so the interstitial may cover the
         // first line of text.
         Invoke("SetViewContents", 0.2f);
@@ -118,7 +118,7 @@ public class MakeupView : MonoBehaviour
 
     void ShowMonetizationAd()
     {
-        ShowCharboostMethods.instance.showCharboostInterstitial("Last");       
+        ShowCharboostMethods.instance.showCharboostInterstitial(ShowCharboostMethods.TAG_CB_LOCATION_GAMEOVER);       
     }
 
     #region Private Functions
