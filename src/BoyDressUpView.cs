@@ -270,7 +270,7 @@ public class BoyDressUpView : MonoBehaviour
 		NavigationManager.instance.ReplaceScene(GameScene.LEVELSELECTION);
 	}
 
-	void DisableSprayPraticle()
+	void DisableSprayParticle()
 	{
 		spray.transform.GetChild(0).gameObject.SetActive(false);
 		spray.transform.localPosition = Vector3.zero;
@@ -320,7 +320,7 @@ public class BoyDressUpView : MonoBehaviour
 		spray.GetComponent<ApplicatorListener>().enabled = false;
 		spray.transform.GetChild(0).gameObject.SetActive(true);
 		StartCoroutine(FadeOutAction(leftSmell, 0.2f));
-		Invoke("DisableSprayPraticle", 1);
+		Invoke("DisableSprayParticle", 1);
 	}
 
 	public void OnCollisionOfSprayWithRightSmell()
@@ -331,7 +331,7 @@ public class BoyDressUpView : MonoBehaviour
 		spray.GetComponent<ApplicatorListener>().enabled = false;
 		spray.transform.GetChild(0).gameObject.SetActive(true);
 		StartCoroutine(FadeOutAction(rightSmell, 0.2f));
-		Invoke("DisableSprayPraticle", 1);
+		Invoke("DisableSprayParticle", 1);
 	}
 
 	public void OnCollisionOfGlassesDressAndShoes()

@@ -154,9 +154,9 @@ public class MainView : MonoBehaviour
         param.Add("looptype", loopType);
         iTween.MoveTo(obj, param);
     }
-    #endregion Public Funcitons
+    #endregion Private Functions
 
-    #region OnClick funcitons
+    #region OnClick functions
     public void OnPlayButtonClicked()
     {
         GameManager.instance.LogDebug("Play Clicked");
@@ -203,5 +203,5 @@ public class MainView : MonoBehaviour
         SoundManager.instance.PlayButtonClickSound();
         Application.Quit();
     }
-    #endregion OnClick funcitons
+    #endregion OnClick functions
 }

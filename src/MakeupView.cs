@@ -210,10 +210,7 @@ public class MakeupView : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This method moves to the dress-up scene despite its name.
-    /// </summary>
-    void GoToLevelSelectionScene()
+    void GoToDressupScene()
     {
         NavigationManager.instance.ReplaceScene(GameScene.DRESSUP);
     }
@@ -279,7 +276,7 @@ public class MakeupView : MonoBehaviour
             ShowNext();
         }
     }
-    #endregion Public Functions
+    #endregion Private Functions
 
     #region Private Functions
     IEnumerator AnimateText(string text)
@@ -473,7 +470,7 @@ public class MakeupView : MonoBehaviour
         GameManager.instance.player.SetMakeupCharacter(go);
         // Three seconds lets the star particles and the slide-out finish before the scene is
         // replaced.
-        Invoke("GoToLevelSelectionScene", 3f);
+        Invoke("GoToDressupScene", 3f);
     }
     #endregion OnClick functions
 }

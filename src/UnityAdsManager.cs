@@ -23,7 +23,7 @@ public class UnityAdsManager : MonoBehaviour {
     public Button.ButtonClickedEvent onRewarded;
     public bool showDebugLogs;
     public bool testMode;
-    #region Singlton
+    #region Singleton
     private static UnityAdsManager _instance;
     public static UnityAdsManager instance
     {
