@@ -76,7 +76,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         startPosition = rectTransform.localPosition;
         // World rotation is stored because OnEndDrag writes it back through eulerAngles, not
         // localEulerAngles.
-        startRotation = rectTransform.transform.eulerAngles;
+        startRotation = rectTransform.eulerAngles;
         startScale = rectTransform.localScale;
         image = gameObject.GetComponent<Image>();
     }
@@ -358,7 +358,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         // Clears the stay flag so a stale contact cannot raise onStayingCollider on the next drag.
         isStayingInCollider = false;
         rectTransform.localPosition = startPosition;
-        rectTransform.transform.eulerAngles = startRotation;
+        rectTransform.eulerAngles = startRotation;
         switch (GameManager.instance.currentScene) {
             case GameUtils.CURRENTSCENE_PREPARATIONVIEW:
                 if (gameObject.tag.Equals("ToothBrush")) {

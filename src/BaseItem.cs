@@ -28,8 +28,7 @@ public class BaseItem
     /// </summary>
     public virtual string getGridImagePath()
     {
-        string path = "GridItems/" + baseName + "/" + imageName;
-        return path;
+        return "GridItems/" + baseName + "/" + imageName;
     }
 
     /// <summary>

@@ -189,13 +189,13 @@ public class ClinicView : MonoBehaviour
     {
         // The bubble is flipped around Y to point at the other speaker. Comparing the angle
         // exactly with 180 works only while this method is the only thing that sets the angle.
-        if (textBarParent.transform.GetChild(0).transform.localEulerAngles.y == 180)
+        if (textBarParent.transform.GetChild(0).localEulerAngles.y == 180)
         {
-            textBarParent.transform.GetChild(0).transform.localEulerAngles = new Vector3(0, 0, 0);
+            textBarParent.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 0);
         }
         else
         {
-            textBarParent.transform.GetChild(0).transform.localEulerAngles = new Vector3(0, 180, 0);
+            textBarParent.transform.GetChild(0).localEulerAngles = new Vector3(0, 180, 0);
         }
     }
 
@@ -486,11 +486,10 @@ public class ClinicView : MonoBehaviour
         if (faceSoapCount < 70)
         {
             Vector3 point = GameManager.instance.contact.point;
-            Vector3 localHitPosition = soap.transform.InverseTransformPoint(point);
             GameObject obj = Instantiate(faceSoap, point, Quaternion.identity);
             obj.transform.localScale = new Vector3(0, 0, 0);
             ScaleAction(obj, 1, 0.1f, iTween.EaseType.spring, iTween.LoopType.none);
-            obj.gameObject.transform.SetParent(faceSoapParent.transform, true);
+            obj.transform.SetParent(faceSoapParent.transform, true);
             faceSoapCount++;
             SetProgressBar(0.0143f);
         }
@@ -522,7 +521,7 @@ public class ClinicView : MonoBehaviour
         if (faceSoapCount == 0)
         {
             iTween.Resume(blinkingEyes);
-            shower.transform.position = showerStartPosition.transform.position;
+            shower.transform.position = showerStartPosition.position;
             shower.GetComponent<ApplicatorListener>().enabled = false;
             shower.GetComponent<BoxCollider2D>().enabled = false;
             SoundManager.instance.PlayShowerLoop(false);
@@ -596,7 +595,7 @@ public class ClinicView : MonoBehaviour
         mask.color = new Color(1, 1, 1, mask.color.a + (0.01f));
         // Index 3 is the visual cue for the mask brush. It is hidden as soon as the brush touches
         // the face.
-        visualQues[3].gameObject.SetActive(false);
+        visualQues[3].SetActive(false);
         // Each brush contact adds 0.01 to both the bar and the mask alpha. After about 100
         // contacts the bar is full and the mask is forced to full opacity.
         if (bar.fillAmount == 1)
@@ -657,7 +656,7 @@ public class ClinicView : MonoBehaviour
         // That means about 50 contacts to finish.
         SetProgressBar(0.02f);
         pimple1.GetComponent<Image>().color = new Color(1, 1, 1, pimple1.GetComponent<Image>().color.a - (0.02f));
-        visualQues[visualQuesCount].gameObject.SetActive(false);
+        visualQues[visualQuesCount].SetActive(false);
         if (bar.fillAmount == 1)
         {
             SoundManager.instance.PlayRubSoundLoop(false);
@@ -699,17 +698,17 @@ public class ClinicView : MonoBehaviour
     /// <param name="id"> The unique id is passed </param>
     public void OnCollisionOfPopUpApplicators(int id)
     {
-        ScaleAction(popUpBowlItems[id].gameObject, 1, 0.35f, iTween.EaseType.easeOutExpo, iTween.LoopType.none);
+        ScaleAction(popUpBowlItems[id], 1, 0.35f, iTween.EaseType.easeOutExpo, iTween.LoopType.none);
         // The applicators with ids 1 and 3 are scaled back to 1 after they are used. Id 2 is never
         // moved back to its start point.
         if (id == 1 || id == 3)
         {
-            ScaleAction(popUpApplicators[id].gameObject, 1, 0.01f, iTween.EaseType.easeInQuad, iTween.LoopType.none, 0.4f);
+            ScaleAction(popUpApplicators[id], 1, 0.01f, iTween.EaseType.easeInQuad, iTween.LoopType.none, 0.4f);
         }
         if (id != 2)
         {
-            MoveAction(popUpApplicators[id].gameObject, popUpApplicatorsStartPoints[id], 0.1f, iTween.EaseType.easeInQuad, iTween.LoopType.none, 0.4f);
-            RotateAction(popUpApplicators[id].gameObject, 0, 0.1f, iTween.EaseType.easeInQuad, iTween.LoopType.none, 0.4f);
+            MoveAction(popUpApplicators[id], popUpApplicatorsStartPoints[id], 0.1f, iTween.EaseType.easeInQuad, iTween.LoopType.none, 0.4f);
+            RotateAction(popUpApplicators[id], 0, 0.1f, iTween.EaseType.easeInQuad, iTween.LoopType.none, 0.4f);
         }
         // Pop-up applicators are unlocked in order from 0 to 3. Once the last one (id 3) is used,
         // the mixing hand appears.
@@ -746,7 +745,7 @@ public class ClinicView : MonoBehaviour
     public void OnCollisionOfGlass()
     {
         glass.GetComponent<ApplicatorListener>().enabled = false;
-        glass.transform.position = glassEndPoint.transform.position;
+        glass.transform.position = glassEndPoint.position;
         SoundManager.instance.PlayDrinkingSound();
         onTouchEndApplicator();
         visualQuesCount++;

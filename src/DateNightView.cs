@@ -70,7 +70,7 @@ public class DateNightView : MonoBehaviour {
 		// object as the first.
 		if (GameManager.instance.player.GetDressupCharacter () != null) {
 			GameObject dressupCharacter = GameManager.instance.player.GetDressupCharacter ();
-			dressupCharacter.transform.SetParent (characterParent.gameObject.transform, false);
+			dressupCharacter.transform.SetParent (characterParent.transform, false);
 			dressupCharacter.transform.localPosition = Vector3.zero;
 
 			// Scaled to 0.98 and the first placeholder child hidden, so the copied dressup
@@ -109,10 +109,10 @@ public class DateNightView : MonoBehaviour {
 	/// </summary>
 	private void FlipTextBox()
 	{
-		if (textBarParent.transform.GetChild(0).transform.localEulerAngles.y == 180) {
-			textBarParent.transform.GetChild (0).transform.localEulerAngles = new Vector3 (0f, 0f, 0f);
+		if (textBarParent.transform.GetChild(0).localEulerAngles.y == 180) {
+			textBarParent.transform.GetChild (0).localEulerAngles = new Vector3 (0f, 0f, 0f);
 		} else {
-			textBarParent.transform.GetChild (0).transform.localEulerAngles = new Vector3 (0f, 180f, 0f);
+			textBarParent.transform.GetChild (0).localEulerAngles = new Vector3 (0f, 180f, 0f);
 		}
 	}
 

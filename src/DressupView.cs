@@ -78,9 +78,9 @@ public class DressupView : MonoBehaviour {
 			GameObject makeupCharacter = GameManager.instance.player.GetMakeupCharacter ();
 			// Makeup character is placed under a fixed child path of the character; the hierarchy
 			// must keep that order or this lookup breaks.
-			makeupCharacter.transform.SetParent (character.transform.GetChild(0).gameObject.transform.GetChild(2).gameObject.transform.GetChild(6).gameObject.transform, false);
+			makeupCharacter.transform.SetParent (character.transform.GetChild(0).GetChild(2).GetChild(6), false);
 			makeupCharacter.transform.localPosition = Vector3.zero;
-			character.transform.GetChild(0).gameObject.transform.GetChild(2).gameObject.transform.GetChild(6).gameObject.transform.SetAsFirstSibling ();
+			character.transform.GetChild(0).GetChild(2).GetChild(6).SetAsFirstSibling ();
 			characterEyes.SetActive (false);
 		} 
 
@@ -211,7 +211,7 @@ public class DressupView : MonoBehaviour {
 			SoundManager.instance.PlayButtonClickSound ();
 			flagBtnClick = false;
 		NextArr[ClickItem] = 1;
-		currentItem.transform.position = scrollContentItems [ClickItem].transform.GetChild (ItemTag+2).transform.position;
+		currentItem.transform.position = scrollContentItems [ClickItem].transform.GetChild (ItemTag+2).position;
 		currentItem.gameObject.SetActive (true);
 		currentItem.GetComponent<Image> ().SetNativeSize ();
 		currentItem.transform.localScale = Vector3.zero;
@@ -220,7 +220,7 @@ public class DressupView : MonoBehaviour {
 		// Quick press effect: shrinks the icon to 0.8, then restores it 0.06s later.
 		ScaleAction (scrollContentItems [ClickItem].transform.GetChild (ItemTag + 2).gameObject, 0.8f, 0.05f, iTween.EaseType.easeInOutSine);
 		scrollContentItems [ClickItem].transform.GetChild (0).gameObject.SetActive (true);
-		scrollContentItems [ClickItem].transform.GetChild (0).gameObject.transform.position = scrollContentItems [ClickItem].transform.GetChild (ItemTag + 2).gameObject.transform.position;
+		scrollContentItems [ClickItem].transform.GetChild (0).position = scrollContentItems [ClickItem].transform.GetChild (ItemTag + 2).position;
 		yield return new WaitForSeconds (0.06f);
 		ScaleAction (scrollContentItems [ClickItem].transform.GetChild (ItemTag + 2).gameObject, 1f, 0.05f, iTween.EaseType.easeInOutSine);
 		// Waits past the 0.5s fly-in before applying the sprite so the swap lands when the item
@@ -321,8 +321,7 @@ public class DressupView : MonoBehaviour {
 	public void OnNextButtonClick()
 	{
 		// Copies the dressed character so the date scene can show it after this scene is replaced.
-		GameObject non_BG_character = Instantiate (character, character.transform.localPosition, Quaternion.identity);
-		GameManager.instance.player.SetDressupCharacter(non_BG_character);
+		GameManager.instance.player.SetDressupCharacter(Instantiate (character, character.transform.localPosition, Quaternion.identity));
 		SoundManager.instance.PlayButtonClickSound ();
 
 		MoveAction(gridsParent, gridStartPoint, 0.5f, iTween.EaseType.easeInOutBack, iTween.LoopType.none);

@@ -180,13 +180,13 @@ public class LaserTreatmentView : MonoBehaviour
 	{
 		// Mirrors the speech bubble between the two speakers. Every line after the first flips it,
 		// so speakers alternate.
-		if(textBarParent.transform.GetChild(0).transform.localEulerAngles.y == 180.0f)
+		if(textBarParent.transform.GetChild(0).localEulerAngles.y == 180.0f)
 		{
-			textBarParent.transform.GetChild(0).transform.localEulerAngles = new Vector3(0.0f,0.0f,0.0f);
+			textBarParent.transform.GetChild(0).localEulerAngles = new Vector3(0.0f,0.0f,0.0f);
 		}
 		else
 		{
-			textBarParent.transform.GetChild(0).transform.localEulerAngles = new Vector3(0.0f,180.0f,0.0f);
+			textBarParent.transform.GetChild(0).localEulerAngles = new Vector3(0.0f,180.0f,0.0f);
 		}
 	}
 	

@@ -114,8 +114,8 @@ public class LevelSelectionView : MonoBehaviour
 		if(id <7)
 		{
 			SoundManager.instance.PlayButtonClickSound();
-			levels[id].gameObject.SetActive(true);
-			ScaleAction(levels[id].gameObject,1.0f,0.2f,iTween.EaseType.easeOutElastic,iTween.LoopType.none,0.0f, "ShowLevelHearts", id + 1);
+			levels[id].SetActive(true);
+			ScaleAction(levels[id],1.0f,0.2f,iTween.EaseType.easeOutElastic,iTween.LoopType.none,0.0f, "ShowLevelHearts", id + 1);
 			
 		}
 		

@@ -138,13 +138,13 @@ public class MakeupView : MonoBehaviour
     /// </summary>
     void FlipTextBox()
     {
-        if (textBarParent.transform.GetChild(0).transform.localEulerAngles.y == 180f)
+        if (textBarParent.transform.GetChild(0).localEulerAngles.y == 180f)
         {
-            textBarParent.transform.GetChild(0).transform.localEulerAngles = new Vector3(Constants.valueZero,Constants.valueZero, Constants.valueZero);
+            textBarParent.transform.GetChild(0).localEulerAngles = new Vector3(Constants.valueZero,Constants.valueZero, Constants.valueZero);
         }
         else
         {
-            textBarParent.transform.GetChild(0).transform.localEulerAngles = new Vector3(Constants.valueZero, 180f, Constants.valueZero);
+            textBarParent.transform.GetChild(0).localEulerAngles = new Vector3(Constants.valueZero, 180f, Constants.valueZero);
         }
     }
     void ShowMakeupScene()
@@ -244,7 +244,7 @@ public class MakeupView : MonoBehaviour
             NextArr[ClickItem] = Constants.countOne;
             // The child index is ItemTag + 1, so child 0 of the lens content is not an item. Grid
             // item n matches child n + 1.
-            currentItem.transform.position = lensScrollContent.transform.GetChild(ItemTag + 1).transform.position;
+            currentItem.transform.position = lensScrollContent.transform.GetChild(ItemTag + 1).position;
             currentItem.gameObject.SetActive(true);
             currentItem.GetComponent<Image>().SetNativeSize();
             currentItem.transform.localScale = Vector3.zero;
@@ -380,7 +380,7 @@ public class MakeupView : MonoBehaviour
         // OnTouchEndLipstickGridItem moves the item back into the scroll content.
         lipstickGridItems[itemTag].transform.SetParent(lipstickGridParent.transform,false);
         lipstickGridItems[itemTag].transform.GetChild(0).GetComponent<Image>().color = Vector4.zero;
-        lipstick.transform.SetParent(lipstickGridParent.transform.GetChild(0).gameObject.transform.GetChild(0).transform,false);
+        lipstick.transform.SetParent(lipstickGridParent.transform.GetChild(0).GetChild(0),false);
         lipstick.transform.localPosition = Vector3.zero;
         lipstick.gameObject.SetActive(true);
     }
@@ -402,15 +402,15 @@ public class MakeupView : MonoBehaviour
         cheekShadeGridItems[itemTag].transform.GetChild(0).GetComponent<Image>().color = Vector4.zero;
         // Reparents the item's child under the drag parent. The touch-end handler returns child 0
         // of that parent, so the parent must hold only this child while a drag is active.
-        cheekShadeGridItems[itemTag].transform.GetChild(0).transform.SetParent(cheekShadeGridParent.transform,false);
-        cheekShadeBrush.transform.SetParent(cheekShadeGridParent.transform.GetChild(0).gameObject.transform,false);
+        cheekShadeGridItems[itemTag].transform.GetChild(0).SetParent(cheekShadeGridParent.transform,false);
+        cheekShadeBrush.transform.SetParent(cheekShadeGridParent.transform.GetChild(0),false);
         cheekShadeBrush.transform.localPosition = Vector3.zero;
         cheekShadeBrush.gameObject.SetActive(true);
     }
 
     public void OnTouchEndCheekShadeGridItem(int itemTag)
     {       
-        cheekShadeGridParent.transform.GetChild(0).gameObject.transform.SetParent(cheekShadeGridItems[itemTag].transform,false);
+        cheekShadeGridParent.transform.GetChild(0).SetParent(cheekShadeGridItems[itemTag].transform,false);
         cheekShadeGridItems[itemTag].transform.GetChild(0).GetComponent<Image>().color = Vector4.one;
         cheekShadeBrush.gameObject.SetActive(false);
     }
@@ -422,15 +422,15 @@ public class MakeupView : MonoBehaviour
         GameManager.instance.selectedItem = GameManager.instance.eyeShadeDataList[itemTag] as BaseItem;
         eyeShadePattern.sprite = Resources.Load<Sprite>(GameManager.instance.selectedItem.getInGameImageName());
         eyeShadeGridItems[itemTag].transform.GetChild(0).GetComponent<Image>().color = Vector4.zero;
-        eyeShadeGridItems[itemTag].transform.GetChild(0).transform.SetParent(eyeShadeGridParent.transform, false);
-        eyeShadeBrush.transform.SetParent(eyeShadeGridParent.transform.GetChild(0).gameObject.transform, false);
+        eyeShadeGridItems[itemTag].transform.GetChild(0).SetParent(eyeShadeGridParent.transform, false);
+        eyeShadeBrush.transform.SetParent(eyeShadeGridParent.transform.GetChild(0), false);
         eyeShadeBrush.transform.localPosition = Vector3.zero;
         eyeShadeBrush.gameObject.SetActive(true);
     }
 
     public void OnTouchEndEyeShadeGridItem(int itemTag)
     {
-        eyeShadeGridParent.transform.GetChild(0).gameObject.transform.SetParent(eyeShadeGridItems[itemTag].transform, false);
+        eyeShadeGridParent.transform.GetChild(0).SetParent(eyeShadeGridItems[itemTag].transform, false);
         eyeShadeGridItems[itemTag].transform.GetChild(0).GetComponent<Image>().color = Vector4.one;
         eyeShadeBrush.gameObject.SetActive(false);
     }
@@ -466,8 +466,7 @@ public class MakeupView : MonoBehaviour
         SoundManager.instance.PlayLevelCompleteSound();
         // The clone is placed using the face's local position as a world position. The clone is
         // handed to the player before the scene change.
-        GameObject go = Instantiate<GameObject>(characterFace.transform.GetChild(0).gameObject,characterFace.transform.localPosition, Quaternion.identity);
-        GameManager.instance.player.SetMakeupCharacter(go);
+        GameManager.instance.player.SetMakeupCharacter(Instantiate(characterFace.transform.GetChild(0).gameObject,characterFace.transform.localPosition, Quaternion.identity));
         // Three seconds lets the star particles and the slide-out finish before the scene is
         // replaced.
         Invoke("GoToDressupScene", 3f);

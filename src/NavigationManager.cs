@@ -157,7 +157,7 @@ public class NavigationManager : MonoBehaviour
     /// </summary>
     private GameObject GetGameSceneInstance(GameObject prefab)
     {
-        GameObject obj = Instantiate(prefab) as GameObject;
+        GameObject obj = Instantiate(prefab);
         // Copying the prefab name drops the "(Clone)" suffix that Instantiate adds.
         obj.name = prefab.name;
         obj.GetComponent<Canvas>().worldCamera = Camera.main;

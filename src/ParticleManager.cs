@@ -49,8 +49,7 @@ public class ParticleManager : MonoBehaviour
     public void ShowStarParticle(RectTransform particlePosition)
     {
         SoundManager.instance.PlaySparkleSound();
-        Vector3 position = particlePosition.transform.position;
-        GameObject particle = Instantiate(starParticle, position, Quaternion.identity);
+        GameObject particle = Instantiate(starParticle, particlePosition.position, Quaternion.identity);
         // The clone is removed after 5 seconds whatever the effect's own duration, so effects
         // longer than that are cut off.
         Destroy(particle, 5.0f);
@@ -59,8 +58,7 @@ public class ParticleManager : MonoBehaviour
     public void ShowStarMagicalParticle(RectTransform particlePosition)
     {
         SoundManager.instance.PlaySparkleSound();
-        Vector3 position = particlePosition.transform.position;
-        GameObject particle = Instantiate(starMagicalParticle, position, Quaternion.identity);
+        GameObject particle = Instantiate(starMagicalParticle, particlePosition.position, Quaternion.identity);
         Destroy(particle, 5.0f);
     }
 }

@@ -204,9 +204,7 @@ public class SoundManager : MonoBehaviour {
 
 	public void PlayRandomDressupSound() {
 		// Integer Range excludes the maximum, so this picks 0, 1 or 2 with equal odds.
-		int random = Random.Range (0, 3);
-
-		switch (random) {
+		switch (Random.Range (0, 3)) {
 		case 0:
 			{
 				gameObject.GetComponent<AudioSource>().PlayOneShot(cool);
