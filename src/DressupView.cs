@@ -132,13 +132,13 @@ public class DressupView : MonoBehaviour {
 	void ShowNext()
 	{
 		nextCount = 0;
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < GameUtils.DRESSUPVIEW_ITEMS; i++) {
 			if (NextArr [i] == 1) {
 				nextCount++;
 			}
 		}
 		// Reached only when every slot in NextArr is 1; unlock is raised only from 6 to 7.
-		if (nextCount == 5) {
+		if (nextCount == GameUtils.DRESSUPVIEW_ITEMS) {
 			nextButton.SetActive (true);
 			if(PlayerPrefs.GetInt("unlockedlevels") == 6)
 			{
